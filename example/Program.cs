@@ -74,7 +74,7 @@ public static class Example {
 	// active pads and UI texts.
 	static void Show(StringBuilder o) {
 		o.AppendLine("scene " + Application.loadedLevelName);
-		foreach (Draw d in Host.Draws.GroupBy(d => (d.kind, d.text, d.style, d.texture, d.texture == null ? "" : "" + d.rect)).Select(g => g.First())) {
+		foreach (Draw d in Host.Draws.GroupBy(d => (d.kind, d.text, d.style, d.texture, d.kind == "label" ? "" : "" + d.rect)).Select(g => g.First())) {
 			o.AppendLine(d.kind + " " + (d.texture ?? "\"" + d.text + "\"") + " " + d.rect + (d.style == null ? "" : " style " + d.style));
 		}
 		foreach (GameObject g in Host.World.Where(g => g.activeInHierarchy)) {

@@ -21,6 +21,11 @@ public abstract class Play {
 		return Host.World.First(g => g.name == name).GetComponent<T>();
 	}
 
+	// Enters level n as a script does, through Utility.LoadLevel, after the main menu is up.
+	protected static void Enter(int n) {
+		Do("frames 2", "send Music(Clone) LoadLevel " + n, "frames 2");
+	}
+
 	// Whether the last frame drew a button (or a label) with this text.
 	protected static bool Drawn(string text, string kind = "button") {
 		return Host.Draws.Any(d => d.kind == kind && d.text == text);

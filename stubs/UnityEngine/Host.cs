@@ -73,10 +73,13 @@ namespace EngineStandIn {
 			foreach (MonoBehaviour m in Live(b).ToList()) Send(m, "OnCollisionEnter", new Collision(a));
 		}
 
-		// Calls a method by name on each of the object's components that has one, as a button or script would.
+		// Calls a method by name on each of the object's components that has one, as a button or script
+		// would; of overloads, one that takes no string goes first.
 		public static void Send(GameObject g, string method, string arg) {
 			foreach (Component c in g.comps.ToList()) {
-				MethodInfo m = Method(c.GetType(), method);
+				MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))
+					.OrderBy(x => x.GetParameters().Any(p => p.ParameterType == typeof(string))).FirstOrDefault();
 				if (m == null) continue;
 				Type p = m.GetParameters().FirstOrDefault()?.ParameterType;
 				object a = p == null || arg == null ? null

@@ -12,7 +12,12 @@ using EngineStandIn;
 namespace UnityEngine {
 	public class Object {
 		internal bool destroyed;
-		public string name { get; set; }
+		string objectName;
+		// A component bears its GameObject's name.
+		public string name {
+			get { return this is Component c ? c.go.name : objectName; }
+			set { if (this is Component c) c.go.name = value; else objectName = value; }
+		}
 		public HideFlags hideFlags { get; set; }
 
 		// A destroyed object equals null and is false, as in Unity.
