@@ -34,8 +34,8 @@ public class Game : MonoBehaviour {
 	public bool connected;
 	private bool help;
 	/// <summary>
-	/// Starts true, but Awake and Start clear it, so the countdown stays still until something
-	/// outside this class sets it to true.
+	/// Awake clears it and Start sets it, so the countdown runs from the round's start until an
+	/// end-of-round method stops it.
 	/// </summary>
 	public bool runTimer = true;
 	
@@ -61,7 +61,7 @@ public class Game : MonoBehaviour {
 		if(findTrailer) {
 			isTrailer = true;
 		}
-		runTimer = false;
+		runTimer = true;
 		timerDelay = 0.1f; //delay before restarting or going to next level after crash etc.
 		Screen.sleepTimeout = -1; //set screen to not dim or sleep
 		playing = true;
@@ -211,7 +211,7 @@ public class Game : MonoBehaviour {
 		{
 			if(Time.timeScale == 1) {
 				if(runTimer) {
-					GUI.Label(new Rect(-300, 0, 200, 30), tVal,"time");
+					GUI.Label(new Rect(300, 0, 200, 30), tVal,"time");
 				}
 				//connect status
 				if(isTrailer) {
