@@ -28,7 +28,7 @@ public class Car : MonoBehaviour {
 		joySteer.gameObject.SetActive(true);
 		joyBrake.gameObject.SetActive(true);
 		joyGas.gameObject.SetActive(true);
-		joyConnect.gameObject.SetActive(false);
+		joyConnect.gameObject.SetActive(GameObject.FindGameObjectWithTag("trailer") != null);
 	}
 	
 	void FixedUpdate () {
