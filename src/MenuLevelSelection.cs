@@ -33,7 +33,7 @@ public class MenuLevelSelection : MonoBehaviour {
       
 
       
-      if (i == 1 || curLevel >= i) {
+      if (i == 1 || curLevel + 1 >= i) {
         GUI.enabled = true;
         GUI.DrawTexture(new Rect(x, y, relWidth, relWidth), level);
         GUI.skin.button.fontSize = (int)(0.05f * Screen.width);

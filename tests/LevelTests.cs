@@ -1,0 +1,83 @@
+using System.Linq;
+using EngineStandIn;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : Play {
+	const string Gas = "touch 730 70", Brake = "touch 610 70", Left = "touch 30 100", Connect = "touch 730 190";
+
+	[Fact]
+	public void TheClockCountsDownOnScreenAndTimeOutEndsTheRound() {
+		Enter(1);
+		Draw clock = Host.Draws.Single(d => d.style == "time");
+		Assert.Equal("00:40", clock.text);
+		Assert.True(clock.rect.x >= 0 && clock.rect.x + clock.rect.width <= Screen.width);
+		Do("frames 125");
+		Assert.Equal("00:37", Host.Draws.Single(d => d.style == "time").text);
+		Do("frames 1900", Gas, "frames 2");
+		Assert.Equal(0, Get<Car>("car").backLeft.motorTorque);
+		Assert.True(Drawn("Retry"));
+	}
+
+	[Fact]
+	public void TheConnectPadHooksTheTrailerAndUnhooksItAgain() {
+		Enter(2);
+		Do("place guide 0 0.5 -1.3", Connect, "frames 40", "release", "frames 2");
+		Transform guide = Get<Transform>("guide");
+		Assert.Equal("hook", guide.parent.name);
+		Assert.Equal(Get<Transform>("hook").position, guide.position);
+		Assert.True(Get<Game>("game").connected);
+		Assert.Equal("Connected", Get<GUITexture>("Connect Pad").texture.name);
+		Do("place car 0 0.5 5");
+		Assert.Equal(3.7f, guide.position.z, 3);
+		Do(Connect, "frames 3", "release", "frames 2");
+		Assert.Null(guide.parent);
+		Assert.False(Get<Game>("game").connected);
+		Assert.Equal("Disconnected", Get<GUITexture>("Connect Pad").texture.name);
+		Do("send Music(Clone) LoadLevel 1", "frames 2");
+		Assert.False(Get<GUITexture>("Connect Pad").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ParkingStillClearsTheLevelAndOpensTheNextOne() {
+		Do("frames 2");
+		Click("Play");
+		Click("1");
+		Do("place car 0 0.5 20", "frames 5");
+		Assert.True(Drawn("Cleared Level 1", "label"));
+		Assert.True(Drawn("Next Level") && Drawn("Main Menu") && Drawn("More Games"));
+		Assert.False(Get<GUITexture>("Gas Pad").gameObject.activeSelf);
+		Do("speed car 0 0 1", "frames 1");
+		Assert.Equal(100, Get<Car>("car").frontLeft.brakeTorque);
+		Click("Main Menu");
+		Click("Play");
+		Assert.True(Drawn("2"));
+		Assert.False(Drawn("3"));
+	}
+
+	[Fact]
+	public void ACarStillMovingOrWithASensorOutIsNotParked() {
+		Enter(1);
+		Do("place car 0 0.5 20", "speed car 0 0 1", "frames 3");
+		Assert.False(Get<Game>("game").carParked);
+		Do("speed car 0 0 0", "place carsensor 5 0 5", "frames 3");
+		Assert.False(Get<Game>("game").carParked);
+		Assert.False(Drawn("Next Level"));
+	}
+
+	[Fact]
+	public void ATrailerLevelIsClearedOnlyWithTheTrailerParkedToo() {
+		foreach (int level in new[] { 2, 4 }) {
+			Example.Start();
+			Enter(level);
+			Do("place car 0 0.5 20", "frames 3");
+			Assert.True(Get<Game>("game").carParked);
+			Assert.Contains(Host.Draws, d => d.style == "tnpark");
+			Assert.False(Drawn("Next Level"));
+			Do("place trailer 0 0.5 17", "frames 1");
+			Assert.Contains(Host.Draws, d => d.style == "tpark");
+			Do("frames 4");
+			Assert.True(Drawn("Cleared Level " + level, "label"));
+		}
+	}
+}
