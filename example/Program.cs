@@ -64,9 +64,9 @@ public static class Example {
 		for (int i = 0; i < n && !Host.Quit; i++) Host.Frame();
 	}
 
-	// Active objects first; hidden ones can be looked at too.
+	// Active objects first; hidden ones can be looked at too. A space in a name is typed as _.
 	static GameObject Find(string name) {
-		return Host.World.OrderBy(g => !g.activeInHierarchy).FirstOrDefault(g => g.name == name)
+		return Host.World.OrderBy(g => !g.activeInHierarchy).FirstOrDefault(g => g.name.Replace(' ', '_') == name)
 			?? throw new ArgumentException("no object " + name);
 	}
 

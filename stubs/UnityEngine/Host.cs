@@ -67,10 +67,10 @@ namespace EngineStandIn {
 		public static void Release() { touches.Clear(); }
 		public static void Mouse(float dx, float dy) { axes["Mouse X"] = dx; axes["Mouse Y"] = dy; }
 
-		// The contact that the physics would report, to both objects.
+		// The contact that the physics would report, to both objects' started components.
 		public static void Collide(GameObject a, GameObject b) {
-			foreach (MonoBehaviour m in Live(a).ToList()) Send(m, "OnCollisionEnter", new Collision(b));
-			foreach (MonoBehaviour m in Live(b).ToList()) Send(m, "OnCollisionEnter", new Collision(a));
+			foreach (MonoBehaviour m in Live(a).Where(m => m.started).ToList()) Send(m, "OnCollisionEnter", new Collision(b));
+			foreach (MonoBehaviour m in Live(b).Where(m => m.started).ToList()) Send(m, "OnCollisionEnter", new Collision(a));
 		}
 
 		// Calls a method by name on each of the object's components that has one, as a button or script
@@ -210,7 +210,7 @@ namespace EngineStandIn {
 			}
 			catch (Exception e) {
 				routines.Remove((owner, routine));
-				Debug.Log("Exception in " + owner.GetType().Name + " coroutine: " + e);
+				Debug.Log("Exception in " + owner.GetType().Name + " coroutine: " + e.GetType().Name + ": " + e.Message);
 			}
 		}
 
@@ -237,7 +237,7 @@ namespace EngineStandIn {
 				return m.Invoke(c, args.Take(m.GetParameters().Length).ToArray());
 			}
 			catch (TargetInvocationException e) {
-				Debug.Log("Exception in " + c.GetType().Name + "." + m.Name + ": " + e.InnerException);
+				Debug.Log("Exception in " + c.GetType().Name + "." + m.Name + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 				return null;
 			}
 		}
