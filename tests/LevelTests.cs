@@ -80,4 +80,90 @@ public class LevelTests : Play {
 			Assert.True(Drawn("Cleared Level " + level, "label"));
 		}
 	}
+
+	[Fact]
+	public void ThePadsDriveTheCarTheWheelsFollowAndTheCameraOrbits() {
+		Enter(1);
+		Car car = Get<Car>("car");
+		Do(Gas, "frames 3");
+		Assert.All(new[] { car.frontRight, car.frontLeft, car.backRight, car.backLeft }, w => Assert.Equal(2000 * 0.02f, w.motorTorque, 3));
+		Do("release", "frames 2");
+		Assert.Equal(0, car.backRight.motorTorque);
+		Do(Left, "frames 40", "release");
+		Assert.Equal(-30, car.frontLeft.steerAngle);
+		Assert.Equal(-30, car.frontRight.steerAngle);
+		Assert.Equal(0, car.backLeft.steerAngle);
+		Transform wheel = Get<Transform>("Wheel 0");
+		Assert.Equal(0.25f, wheel.position.y, 3);
+		Quaternion before = wheel.rotation;
+		Do("speed car 0 0 2", "frames 2");
+		Assert.NotEqual(before, wheel.rotation);
+		Transform camera = Get<Transform>("Camera");
+		Vector3 seen = camera.position;
+		Do("mouse 5 0");
+		Assert.NotEqual(seen, camera.position);
+		Assert.Equal(6, Vector3.Distance(camera.position, car.transform.position), 3);
+	}
+
+	[Fact]
+	public void TheBrakeBrakesAMovingCarAndReversesAStoppedOne() {
+		Enter(1);
+		Car car = Get<Car>("car");
+		Do("speed car 0 0 3", "frames 1", Brake, "frames 2");
+		Assert.Equal(100, car.backLeft.brakeTorque);
+		Assert.Equal(0, car.backLeft.motorTorque);
+		Do("release", "speed car 0 0 0", "frames 2", Brake, "frames 2");
+		Assert.Equal(0, car.backLeft.brakeTorque);
+		Assert.Equal(-0.5f * 2000 * 0.02f, car.backLeft.motorTorque, 3);
+	}
+
+	// Whether a contact of obj with an object of this tag ends the round in level 2.
+	static bool EndsTheRound(string obj, string tag) {
+		Example.Start();
+		Enter(2);
+		Host.World.First(g => g.name == "cone").tag = tag;
+		Do(Gas, "frames 2", "collide " + obj + " cone", "frames 1");
+		bool powered = Get<Car>("car").backLeft.motorTorque > 0;
+		Do("frames 3");
+		Assert.Equal(powered, !Drawn("Retry"));
+		return !powered;
+	}
+
+	[Fact]
+	public void ACrashHidesThePadsCutsThePowerAndBringsTheGameOverMenu() {
+		Enter(1);
+		Do(Gas, "frames 2", "collide car cone", "frames 1");
+		Assert.False(Get<GUITexture>("Gas Pad").gameObject.activeSelf);
+		Assert.False(Get<GUITexture>("Single Joystick").gameObject.activeSelf);
+		Assert.Equal(0, Get<Car>("car").backLeft.motorTorque);
+		Do("frames 3");
+		Assert.True(Drawn("Crashed", "label"));
+		Assert.False(Get<MouseOrbit>("Camera").enabled);
+	}
+
+	[Fact]
+	public void OnlyTheirObstacleTagsCrashTheCarAndTheTrailer() {
+		foreach (string tag in new[] { "cone", "baricade", "crate", "fence", "pole", "wall", "block", "pipe" }) Assert.True(EndsTheRound("car", tag), tag);
+		Assert.False(EndsTheRound("car", "garadge"));
+		foreach (string tag in new[] { "cone", "baricade", "fence", "pole", "garadge", "block", "pipe" }) Assert.True(EndsTheRound("trailer", tag), tag);
+		Assert.False(EndsTheRound("trailer", "crate"));
+		Assert.False(EndsTheRound("trailer", "wall"));
+	}
+
+	[Fact]
+	public void CargoLostAgainstAnythingButTheTrailerOrACrate() {
+		Assert.True(EndsTheRound("cargo", "Untagged"));
+		Assert.True(EndsTheRound("cargo", "wall"));
+		Assert.False(EndsTheRound("cargo", "trailer"));
+		Assert.False(EndsTheRound("cargo", "crate"));
+	}
+
+	[Fact]
+	public void TheLastLevelIsClearedAsAllLevels() {
+		Enter(10);
+		Do("place car 0 0.5 20", "place trailer 0 0.5 17", "frames 5");
+		Assert.True(Drawn("Cleared All Levels", "label"));
+		Assert.True(Drawn("Main Menu"));
+		Assert.False(Drawn("Next Level"));
+	}
 }

@@ -39,4 +39,88 @@ public class MenuTests : Play {
 		Assert.DoesNotContain(Host.Draws, d => d.texture == "Loading");
 		Assert.Same(music, Host.World.Single(g => g.name == "Music(Clone)"));
 	}
+
+	[Fact]
+	public void TheGameOverMenuRetriesGoesToTheMainMenuAndShowsMoreGames() {
+		Enter(1);
+		Do("collide car cone", "frames 4");
+		Click("More Games");
+		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Bit+of+Game", Host.Log);
+		GameObject game = GameObject.Find("game");
+		Click("Retry");
+		Assert.True(Loading_Manager.instance.Loading_Screen.activeSelf);
+		Do("frames 55");
+		Assert.Equal("Level 1", Application.loadedLevelName);
+		Assert.True(game == null);
+		Do("send Loading_Manager Show_Ad_Now", "collide car cone", "frames 4");
+		Click("Main Menu");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheMuteButtonTogglesTheSoundAndEscapeLeavesTheLevelThenTheGame() {
+		Enter(1);
+		Do("click 780 20");
+		Assert.Equal(0, AudioListener.volume);
+		Assert.Contains(Host.Draws, d => d.texture == "ButtonUnmute");
+		Do("click 780 20");
+		Assert.Equal(1, AudioListener.volume);
+		Assert.Contains(Host.Draws, d => d.texture == "ButtonMute");
+		Click("More Games");
+		Assert.Contains("Analytics LogEvent Button MoreGamesClick  0", Host.Log);
+		Do("key Escape");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(Host.Quit);
+		Do("key Escape");
+		Assert.True(Host.Quit);
+	}
+
+	// A caller's menu, as a game built on the Menu base would make one.
+	class AllButtons : Menu {
+		public override void OnGUI() {
+			base.OnGUI();
+			string[] names = { "More Games", "Play Store", "Main Menu", "Retry", "Play", "Quit", "Back" };
+			for (int i = 0; i < names.Length; i++) {
+				Rect r = new Rect(200, i * 60, 100, 50);
+				if (names[i] == "More Games") MoreGamesButton(r);
+				if (names[i] == "Play Store") PlayStoreButton(r);
+				if (names[i] == "Main Menu") MainMenuButton(r);
+				if (names[i] == "Retry") RetryButton(r);
+				if (names[i] == "Play") PlayButton(r);
+				if (names[i] == "Quit") QuitButton(r);
+				if (names[i] == "Back") BackButton(r);
+			}
+		}
+	}
+
+	// Puts a fresh menu of the caller's in level 1 and clicks its button number i.
+	static GameObject ClickMenu(int i) {
+		Example.Start();
+		Enter(1);
+		GameObject holder = GameObject.Find("game");
+		holder.AddComponent<AllButtons>();
+		Do("frames 1", "click 250 " + (i * 60 + 25));
+		return holder;
+	}
+
+	[Fact]
+	public void TheMenuBaseLoadsItsArtAndItsButtonsDoWhatTheyAreNamed() {
+		AllButtons menu = ClickMenu(0).GetComponent<AllButtons>();
+		Assert.Equal("TP", menu.gS.name);
+		Assert.Equal("Button", menu.button.name);
+		Assert.Same(Utility.instance, menu.util);
+		Assert.Equal(menu.gameLink.Contains("KeepRolling") ? "1" : menu.gameLink.Contains("Parking") ? "2" : "3", menu.gameIcon.name);
+		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Bit+of+Game", Host.Log);
+		ClickMenu(1);
+		Assert.Contains(Host.Log, l => l.StartsWith("OpenURL https://play.google.com/store/apps/details?id="));
+		ClickMenu(2);
+		Assert.Equal(0, Application.loadedLevel);
+		ClickMenu(3);
+		Assert.Equal("Retry", Loading_Manager.instance.startLevelButton.text);
+		Assert.True(ClickMenu(4).GetComponent<MenuLevelSelection>());
+		Assert.False(ClickMenu(4).GetComponent<AllButtons>());
+		Assert.True(ClickMenu(6).GetComponent<MenuMain>());
+		ClickMenu(5);
+		Assert.True(Host.Quit);
+	}
 }
