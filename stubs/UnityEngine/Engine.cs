@@ -12,8 +12,8 @@ using EngineStandIn;
 
 namespace UnityEngine {
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
-	public enum KeyCode { None, Escape, F1 }
-	public enum HideFlags { None, HideAndDontSave = 61 }
+	public enum KeyCode { Escape, F1 }
+	public enum HideFlags { HideAndDontSave = 61 }
 	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public class ExecuteInEditMode : Attribute { }
@@ -57,7 +57,7 @@ namespace UnityEngine {
 	}
 
 	public struct Touch {
-		public int fingerId, tapCount;
+		public int tapCount;
 		public Vector2 position;
 	}
 
@@ -179,8 +179,7 @@ namespace UnityEngine {
 	// Keeps what is set on it.
 	public class Material : Object {
 		readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
-		public Material(Shader shader) { this.shader = shader; }
-		public Shader shader { get; }
+		public Material(Shader shader) { }
 		public void SetTexture(string name, Texture value) { values[name] = value; }
 		public void SetFloat(string name, float value) { values[name] = value; }
 		public Texture GetTexture(string name) { return values.TryGetValue(name, out object v) ? (Texture)v : null; }

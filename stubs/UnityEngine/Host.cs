@@ -63,7 +63,7 @@ namespace EngineStandIn {
 
 		public static void Click(float x, float y) { click = new Vector2(x, y); }
 		public static void Key(KeyCode k) { keys.Add(k); }
-		public static void Touch(float x, float y) { touches.Add(new Touch { position = new Vector2(x, y), tapCount = 1, fingerId = touches.Count }); }
+		public static void Touch(float x, float y) { touches.Add(new Touch { position = new Vector2(x, y), tapCount = 1 }); }
 		public static void Release() { touches.Clear(); }
 		public static void Mouse(float dx, float dy) { axes["Mouse X"] = dx; axes["Mouse Y"] = dy; }
 
