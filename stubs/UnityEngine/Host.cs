@@ -148,7 +148,7 @@ namespace EngineStandIn {
 			building = null;
 			Level = level;
 			foreach (GameObject g in made) Add(g);
-			foreach (GameObject g in made) Wake(g);
+			foreach (GameObject g in made.Where(g => g.transform.parent == null)) Wake(g);
 			if (pendingOp != null) pendingOp.isDone = true;
 			pendingOp = null;
 			foreach (MonoBehaviour m in All().ToList()) Send(m, "OnLevelWasLoaded", level);

@@ -31,7 +31,7 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 
 		public static Object Instantiate(Object original) {
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
+			GameObject src = Owner(original);
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Clone(src, null, map);
 			copy.name = src.name + "(Clone)";
@@ -44,17 +44,19 @@ namespace UnityEngine {
 				}
 			}
 			foreach (GameObject g in map.Values.OfType<GameObject>()) Host.Add(g);
-			foreach (GameObject g in map.Values.OfType<GameObject>()) Host.Wake(g);
+			Host.Wake(copy);
 			return map[original];
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			Object o = Instantiate(original);
-			Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
+			Transform t = Owner(o).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return o;
 		}
+
+		static GameObject Owner(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
 
 		static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map) {
 			var g = new GameObject(src.name, false) { tag = src.tag, active = src.active };
@@ -77,7 +79,7 @@ namespace UnityEngine {
 		public static void Destroy(Object o) { Host.destroys.Add(o); }
 		public static void DestroyImmediate(Object o) { Host.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o) {
-			Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
+			Transform t = Owner(o).transform;
 			while (t.parent != null) t = t.parent;
 			t.gameObject.keep = true;
 		}
