@@ -77,19 +77,20 @@ public class MenuTests : Play {
 
 	// A caller's menu, as a game built on the Menu base would make one.
 	class AllButtons : Menu {
+		// Button i lies at y i * 60.
+		static Rect Row(int i) {
+			return new Rect(200, i * 60, 100, 50);
+		}
+
 		public override void OnGUI() {
 			base.OnGUI();
-			string[] names = { "More Games", "Play Store", "Main Menu", "Retry", "Play", "Quit", "Back" };
-			for (int i = 0; i < names.Length; i++) {
-				Rect r = new Rect(200, i * 60, 100, 50);
-				if (names[i] == "More Games") MoreGamesButton(r);
-				if (names[i] == "Play Store") PlayStoreButton(r);
-				if (names[i] == "Main Menu") MainMenuButton(r);
-				if (names[i] == "Retry") RetryButton(r);
-				if (names[i] == "Play") PlayButton(r);
-				if (names[i] == "Quit") QuitButton(r);
-				if (names[i] == "Back") BackButton(r);
-			}
+			MoreGamesButton(Row(0));
+			PlayStoreButton(Row(1));
+			MainMenuButton(Row(2));
+			RetryButton(Row(3));
+			PlayButton(Row(4));
+			QuitButton(Row(5));
+			BackButton(Row(6));
 		}
 	}
 
