@@ -42,7 +42,7 @@ public class Car : MonoBehaviour {
 			braking = true;
 		
 		if (braking || clear) {
-			if (carSpeed > 0.01f || carSpeed < -0.01f) {
+			if (carSpeed > 0.01f || carSpeed < -0.01f || clear) {
 				backLeft.brakeTorque = brakeTorque;
 				backRight.brakeTorque = brakeTorque;
 				frontLeft.brakeTorque = brakeTorque;

@@ -232,11 +232,11 @@ public class Game : MonoBehaviour {
 						}
 					}
 				}
-				if(isTrailer) {
+				if(isTrailer && GameObject.Find("Connect Pad") != null) {
 					if(connected)
 					{
-						// The Connect Pad texture is set again on every GUI event to match the
-						// hook state.
+						// While the Connect Pad is shown, its texture is set again on every GUI
+						// event to match the hook state.
 						GameObject.Find("Connect Pad").GetComponent<GUITexture>().texture = connectedTex;
 					} else {
 						GameObject.Find("Connect Pad").GetComponent<GUITexture>().texture = disConnectedTex;

@@ -45,6 +45,8 @@ public class Guide : MonoBehaviour {
 	public void DisconnectTrailer() {
 		gameObject.transform.parent = null;
 		rigidbody.isKinematic = false;
+		connect = false;
+		timer = 0;
 	} // end DisconnectTrailer
 
 	public void ConnectTrailer() {

@@ -43,7 +43,10 @@ public class Utility : MonoBehaviour {
 	}
 	
 	void Awake () {
-		_instance = this;
+		if (_instance == null) {
+			_instance = this;
+			DontDestroyOnLoad(gameObject);
+		}
 	}
 	
 	public void Init(){

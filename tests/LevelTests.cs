@@ -78,6 +78,7 @@ public class LevelTests : Play {
 			Assert.Contains(Host.Draws, d => d.style == "tpark");
 			Do("frames 4");
 			Assert.True(Drawn("Cleared Level " + level, "label"));
+			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 		}
 	}
 

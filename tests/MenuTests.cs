@@ -16,6 +16,14 @@ public class MenuTests : Play {
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Sample+Studio", Host.Log);
 		Click("Quit");
 		Assert.True(Host.Quit);
+		// A Music object placed in the first scene is kept across loads as the one instance.
+		Example.Start();
+		var menu = Host.Scenes[0].build;
+		Host.Scenes[0] = ("MainMenu", () => { menu(); Object.Instantiate(Host.Resources["Music"]); });
+		Host.Start();
+		Utility music = Utility.instance;
+		Enter(1);
+		Assert.Same(music, Utility.instance);
 	}
 
 	[Fact]
