@@ -232,14 +232,15 @@ public class Game : MonoBehaviour {
 						}
 					}
 				}
-				if(isTrailer && GameObject.Find("Connect Pad") != null) {
+				GameObject connectPad = isTrailer ? GameObject.Find("Connect Pad") : null;
+				if(connectPad != null) {
 					if(connected)
 					{
 						// While the Connect Pad is shown, its texture is set again on every GUI
 						// event to match the hook state.
-						GameObject.Find("Connect Pad").GetComponent<GUITexture>().texture = connectedTex;
+						connectPad.GetComponent<GUITexture>().texture = connectedTex;
 					} else {
-						GameObject.Find("Connect Pad").GetComponent<GUITexture>().texture = disConnectedTex;
+						connectPad.GetComponent<GUITexture>().texture = disConnectedTex;
 					}
 				}
 			}
