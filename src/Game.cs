@@ -50,7 +50,7 @@ public class Game : MonoBehaviour {
 		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
 		runTimer = false;
 		timerDelay = 0.1f;//delay before restarting or going to next level after crash etc.
-		Screen.sleepTimeout = -1; //set screen to not dim or sleep
+		Screen.sleepTimeout = SleepTimeout.NeverSleep; //set screen to not dim or sleep
 	} // end Awake
 		
 	// Use this for initialization
@@ -63,7 +63,7 @@ public class Game : MonoBehaviour {
 		}
 		runTimer = true;
 		timerDelay = 0.1f; //delay before restarting or going to next level after crash etc.
-		Screen.sleepTimeout = -1; //set screen to not dim or sleep
+		Screen.sleepTimeout = SleepTimeout.NeverSleep; //set screen to not dim or sleep
 		playing = true;
 	} // end Start
 	
