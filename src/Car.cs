@@ -91,9 +91,7 @@ public class Car : MonoBehaviour {
 			}
 		}
 		
-		float h = 0f;
-		
-		h = Mathf.Round(joySteer.position.x);
+		float h = Mathf.Round(joySteer.position.x);
 		
 		if(h != 0) {
 			if(h < 0)

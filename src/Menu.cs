@@ -45,8 +45,7 @@ public abstract class Menu : MonoBehaviour {
 				gameLink = "market://details?id=com.ZalneTor.buggystunts";
 				break;
 		}
-		string ttt = rnd+"";
-		gameIcon = Resources.Load(ttt,typeof(Texture2D)) as Texture2D;
+		gameIcon = Resources.Load(rnd+"",typeof(Texture2D)) as Texture2D;
 		////same for all menus
 		fontSize = 0.03f;
 	}

@@ -74,7 +74,7 @@ public class Utility : MonoBehaviour {
 	}
 	
 	public void CrossPromo() {
-		Instantiate((Resources.Load("CrossPromo", typeof(GameObject))as GameObject));
+		Instantiate(Resources.Load("CrossPromo", typeof(GameObject)));
 	}
 	
 	void OnLevelWasLoaded(int i) {
