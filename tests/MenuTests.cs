@@ -126,8 +126,9 @@ public class MenuTests : Play {
 		Assert.Equal(0, Application.loadedLevel);
 		ClickMenu(3);
 		Assert.Equal("Retry", Loading_Manager.instance.startLevelButton.text);
-		Assert.True(ClickMenu(4).GetComponent<MenuLevelSelection>());
-		Assert.False(ClickMenu(4).GetComponent<AllButtons>());
+		GameObject played = ClickMenu(4);
+		Assert.True(played.GetComponent<MenuLevelSelection>());
+		Assert.False(played.GetComponent<AllButtons>());
 		Assert.True(ClickMenu(6).GetComponent<MenuMain>());
 		ClickMenu(5);
 		Assert.True(Host.Quit);
